@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 
 [Serializable]
-public class DataImplementer : MonoBehaviour
+public partial class DataImplementer : MonoBehaviour
 {
 	public int carSelected  ;
 	public GameObject car1;  

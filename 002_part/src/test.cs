@@ -27,6 +27,7 @@ public class test : MonoBehaviour
 
     public void Car1()
     {
+        GameObject.Find("DataHandler").GetComponent<DataHandler>().carSel = 1;
         car1.SetActive(true);
         car2.SetActive(false);
         car3.SetActive(false);
@@ -34,6 +35,7 @@ public class test : MonoBehaviour
 
     public void Car2()
     {
+        GameObject.Find("DataHandler").GetComponent<DataHandler>().carSel = 2;
         car1.SetActive(false);
         car2.SetActive(true);
         car3.SetActive(false);
@@ -41,6 +43,7 @@ public class test : MonoBehaviour
 
     public void Car3()
     {
+        GameObject.Find("DataHandler").GetComponent<DataHandler>().carSel = 3;
         car1.SetActive(false);
         car2.SetActive(false);
         car3.SetActive(true);
