@@ -93,13 +93,13 @@ namespace UnityEngine
 
     public static class Application
     {
-        static string dataPath = Path.Combine(AppContext.BaseDirectory, "PersistentData");
+        static string dataPath = Directory.CreateDirectory(Path.Combine(AppContext.BaseDirectory, "PersistentData")).FullName;
 
-        // A folder the host chooses; it exists whenever it is read.
+        // A folder the host chooses; it is made when it is set.
         public static string persistentDataPath
         {
-            get => Directory.CreateDirectory(dataPath).FullName;
-            set => dataPath = value;
+            get => dataPath;
+            set => dataPath = Directory.CreateDirectory(value).FullName;
         }
 
         public static event Action quitting;
