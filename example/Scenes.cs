@@ -23,7 +23,8 @@ public static class Scenes
             }
     }
 
-    // Builds what was loaded: "Menu", build index 4, or a level; other scenes have no objects here.
+    // Builds what was loaded: "Menu", build index 4, a level or "Location"; other scenes have no
+    // objects here.
     static void Build(Scene scene)
     {
         if (scene.name == "Menu")
@@ -32,6 +33,8 @@ public static class Scenes
             Chooser();
         else if (new[] { "City", "Hill", "Snow" }.Any(scene.name.StartsWith))
             Level(scene.name);
+        else if (scene.name == "Location")
+            Fill(new GameObject("Canvas").AddComponent<UiManager>());
     }
 
     public static UiManager Menu()
@@ -92,6 +95,8 @@ public static class Scenes
         models.t = Child(car, "t");
         models.t1 = Child(car, "t1");
         models.t2 = Child(car, "t2");
+        foreach (GameObject model in new[] { models.car2, models.car3, models.t1, models.t2 })
+            model.SetActive(false);
 
         GameObject spawner = Child(car, "CarSpawn");
         spawner.transform.position = new Vector3(0, 0, 150);

@@ -45,6 +45,24 @@ public class CarChoiceTests : EngineTest
         Level("City", carSel: 0);
         Engine.Frame(0.02f);
         DataImplementer models = Find<DataImplementer>();
-        Assert.All(new[] { models.car1, models.car2, models.car3, models.t, models.t1, models.t2 }, m => Assert.True(m.activeSelf));
+        Assert.Equal(new[] { true, false, false, true, false, false },
+            new[] { models.car1, models.car2, models.car3, models.t, models.t1, models.t2 }.Select(m => m.activeSelf));
+    }
+
+    [Fact]
+    public void LevelWithNoCarChosenDrivesTheFirstCar()
+    {
+        UiManager ui = Scenes.Menu();
+        Scenes.Play(1, 0.02f);
+        ui.Play();
+        ui.City();
+        ui.MainCity();
+        Scenes.Play(2, 0.02f);
+        MyCarController driver = Find<MyCarController>();
+        GameObject car = driver.gameObject;
+        Scenes.Play(4, 0.25f);
+        Assert.True(car.transform.position.z > 0 && int.Parse(driver.scoreText.text) > 0);
+        DataImplementer models = Find<DataImplementer>();
+        Assert.Equal((true, false, false), (models.car1.activeSelf, models.car2.activeSelf, models.car3.activeSelf));
     }
 }

@@ -90,6 +90,14 @@ public class MenuTests : EngineTest
                 Assert.Empty(Admob.Instance().banners);
         }
         Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+
+        ui.Location();
+        Scenes.Play(1, 0.02f);
+        UiManager location = Find<UiManager>();
+        Assert.Equal(("Location", "Canvas"), (SceneManager.GetActiveScene().name, location.name));
+        location.MainVillage();
+        Engine.Frame(0.02f);
+        Assert.Equal("Hill", SceneManager.GetActiveScene().name);
     }
 
     [Fact]
