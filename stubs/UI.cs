@@ -16,6 +16,8 @@ namespace UnityEngine.Events
 
         public void AddListener(UnityAction call) => listeners.Add(call);
 
+        public void RemoveAllListeners() => listeners.Clear();
+
         public void Invoke() => listeners.ToList().ForEach(call => call());
     }
 
@@ -24,6 +26,8 @@ namespace UnityEngine.Events
         readonly List<UnityAction<T0>> listeners = new List<UnityAction<T0>>();
 
         public void AddListener(UnityAction<T0> call) => listeners.Add(call);
+
+        public void RemoveAllListeners() => listeners.Clear();
 
         public void Invoke(T0 arg0) => listeners.ToList().ForEach(call => call(arg0));
     }

@@ -24,13 +24,14 @@ public class EndlessRunTests : EngineTest
         Engine.Frame(0.25f);
         Assert.True(driver.brokenPanel.activeSelf && driver.carCrash.isPlaying);
         Assert.False(driver.Carsound.isPlaying);
-        Assert.Equal(1, Admob.Instance().videoRequests);
+        // During the crash wait the car neither drives nor scores, and a second hit counts for nothing.
+        (string score, float best) = (driver.scoreText.text, PlayerPrefs.GetFloat("HighScore"));
+        Box("Enemy", car.transform.position).GetComponent<Collider>().size = new Vector3(1, 1, 20);
         Run(1);
         Assert.False(driver.brokenPanel.activeSelf || car.activeSelf);
         Assert.True(driver.anim1.GetBool("IsDisplayed"));
-        string score = driver.scoreText.text;
-        Run(1);
-        Assert.Equal(score, driver.scoreText.text);
+        Assert.Equal((1, score, best), (Admob.Instance().videoRequests, driver.scoreText.text, PlayerPrefs.GetFloat("HighScore")));
+        Assert.Empty(Admob.Instance().banners);
 
         SceneManager.LoadScene("City");
         Engine.Frame(0.25f);
@@ -61,9 +62,12 @@ public class EndlessRunTests : EngineTest
     {
         GameObject car = Level("City");
         MyCarController driver = car.GetComponent<MyCarController>();
+        // Tilt steers by time, not by frame: ten short frames go as far as one long one.
         Input.acceleration = new Vector3(0.2f, 0, 0);
-        Engine.Frame(0.01f);
-        Near(0.5f, car.transform.position.x);
+        Run(0.1f, 0.01f);
+        Near(1.5f, car.transform.position.x);
+        Engine.Frame(0.1f);
+        Near(3, car.transform.position.x);
         Input.acceleration = new Vector3(10, 0, 0);
         Engine.Frame(0.01f);
         Near(5.2f, car.transform.position.x);
@@ -101,7 +105,7 @@ public class EndlessRunTests : EngineTest
         Engine.Frame(0.2f);
         Near(x, car.transform.position.x);
         driver.OnRightButtonRelease();
-        Engine.Frame(39);
+        Engine.Frame(38);
         Engine.Frame(22);
         Engine.Frame(0.02f);
         Assert.Equal(0.85f, Find<CarSpawn>().delaytimer);

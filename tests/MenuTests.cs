@@ -152,10 +152,10 @@ public class MenuTests : EngineTest
         Assert.False(shop.CashCollect.isPlaying || PlayerPrefs.HasKey("Level2"));
         Assert.Equal(4999, PlayerPrefs.GetInt("Coinscount"));
 
-        shop.coin = 5200;
+        shop.coin = 10200;
         shop.CityCheck();
         Assert.True(shop.CashCollect.isPlaying);
-        Assert.Equal((200, 1, "200"), (PlayerPrefs.GetInt("Coinscount"), PlayerPrefs.GetInt("Level2"), shop.countText.text));
+        Assert.Equal((5200, 1, "5200"), (PlayerPrefs.GetInt("Coinscount"), PlayerPrefs.GetInt("Level2"), shop.countText.text));
         Engine.Frame(0.02f);
         Assert.False(Find<Buy>().citylockedLevel.activeSelf);
 
@@ -164,6 +164,9 @@ public class MenuTests : EngineTest
         shop.Reset();
         Assert.DoesNotContain(new[] { "Coinscount", "Level1", "Level2", "HighScore" }, PlayerPrefs.HasKey);
         Assert.Equal("0", shop.countText.text);
+        // The coins are gone in the shop too: the city can't be bought again with them.
+        shop.CityCheck();
+        Assert.False(PlayerPrefs.HasKey("Level2") || PlayerPrefs.HasKey("Coinscount"));
     }
 
     [Fact]

@@ -47,6 +47,9 @@ public class TimedAndTwoWayTests : EngineTest
         Engine.Frame(0.02f);
         Assert.False(driver.Congratulation.activeSelf);
         Assert.True(driver.brokenPanel.activeSelf);
+        string score = driver.scoreText.text;
+        Run(1);
+        Assert.Equal(score, driver.scoreText.text);
     }
 
     [Fact]
@@ -81,5 +84,13 @@ public class TimedAndTwoWayTests : EngineTest
         Input.acceleration = new Vector3(-10, 0, 0);
         Engine.Frame(0.02f);
         Near(-6.2f, car.transform.position.x);
+
+        int videos = Admob.Instance().videoRequests;
+        Box("Enemy", car.transform.position).GetComponent<Collider>().size = new Vector3(1, 1, 20);
+        Engine.Frame(0.25f);
+        string score = driver.scoreText.text;
+        Run(1);
+        Assert.False(car.activeSelf);
+        Assert.Equal((score, videos + 1), (driver.scoreText.text, Admob.Instance().videoRequests));
     }
 }

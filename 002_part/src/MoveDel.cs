@@ -90,10 +90,11 @@ public class MoveDel : MonoBehaviour {
 
     /// <summary>
     /// Once the keys are deleted, later reads fall back to their defaults, so coins and both levels
-    /// count as 0.
+    /// count as 0; the coins held here go to 0 too, so the next save keeps the reset.
     /// </summary>
     public void Reset()
     {
+        coin = 0;
         PlayerPrefs.DeleteKey("Coinscount");
         PlayerPrefs.DeleteKey("Level1");
         PlayerPrefs.DeleteKey("Level2");

@@ -178,7 +178,7 @@ public class MyCarController : MonoBehaviour {
     }
    /// <summary>
    /// Crash sequence: shows the broken panel for one second, then hands over to the game-over
-   /// animator and deactivates this car, which also stops Update.
+   /// animator and deactivates this car.
    /// </summary>
    IEnumerator Wait()
     {
@@ -194,10 +194,12 @@ public class MyCarController : MonoBehaviour {
     }
     private void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.CompareTag("Enemy"))
+        if (other.gameObject.CompareTag("Enemy") && enabled)
         {
-            // Every trigger with an "Enemy"-tagged collider plays a video ad and removes the
-            // banner before the crash sequence.
+            // The first "Enemy"-tagged collider plays a video ad and removes the banner before the
+            // crash sequence. Turning this script off stops Update, so the car no longer drives or
+            // scores, and a later hit during the crash wait is ignored.
+            enabled = false;
             AdManager.Instance.ShowVideo();
             AdManager.Instance.RemoveBanner();
             StartCoroutine(Wait());
@@ -337,9 +339,9 @@ public class MyCarController : MonoBehaviour {
             AccLine.SetActive(true);
             BtnLine.SetActive(false);
             accelerometer = Input.acceleration.x;
-            // Tilt moves a fixed distance per frame, not scaled by deltaTime, so steering speed
-            // depends on frame rate; for example, a tilt of 0.2 moves 0.5 units every frame.
-            transform.Translate(accelerometer * 2.5f, 0, 0);
+            // Tilt moves 75 units a second at a tilt of 1 (2.5 a frame at 30 frames a second),
+            // whatever the frame rate; for example, a tilt of 0.2 moves 15 units a second.
+            transform.Translate(accelerometer * 75 * Time.deltaTime, 0, 0);
             
 
         }
@@ -361,8 +363,8 @@ public class MyCarController : MonoBehaviour {
        
         if (myspeed > 5)
         {
-            // Called every frame once the shown speed passes 5, including after a crash has
-            // removed the banner, until this object is deactivated.
+            // Called every frame once the shown speed passes 5, until a crash turns this script
+            // off.
             AdManager.Instance.ShowBanner();
 
         }

@@ -184,8 +184,11 @@ public class MyCarController1 : MonoBehaviour {
     }
     private void OnTriggerEnter(Collider other)
     {
-        if (other.gameObject.CompareTag("Enemy"))
+        // Only the first hit counts: turning this script off stops driving and scoring during
+        // the crash wait.
+        if (other.gameObject.CompareTag("Enemy") && enabled)
         {
+            enabled = false;
             AdManager.Instance.ShowVideo();
             AdManager.Instance.RemoveBanner();
             Congratulation.SetActive(false);
@@ -240,10 +243,11 @@ public class MyCarController1 : MonoBehaviour {
         // The countdown uses scaled time, so it stops while the game is paused.
         timer -= Time.deltaTime;
 
-        // On expiry the timer is pinned at 0 and the car is hidden. The check still runs every
-        // frame while this script stays active, so the animator call repeats.
+        // On expiry the timer is pinned at 0, the car is hidden and this script turns off, so the
+        // score stops rising after this frame.
         if (timer < 0)
         {
+            enabled = false;
             Congratulation.SetActive(false);
             car.SetActive(false);
             theUImanag.EnableBoolAnimator(anim1);
@@ -328,9 +332,9 @@ public class MyCarController1 : MonoBehaviour {
              BtnLine.SetActive(false);
 
             accelerometer = Input.acceleration.x;
-            // Per-frame tilt steering is not scaled by deltaTime, so the sideways rate depends on
-            // frame rate.
-            transform.Translate(accelerometer * 2.5f, 0, 0);
+            // Tilt steering is scaled by deltaTime (75 units a second at a tilt of 1), so it keeps
+            // the same rate at any frame rate and stops while paused.
+            transform.Translate(accelerometer * 75 * Time.deltaTime, 0, 0);
 
 
         }

@@ -228,7 +228,7 @@ public class MyCarController2 : MonoBehaviour
 
     /// <summary>
     /// Crash sequence: shows the broken panel for one second of scaled time, then hands over to the
-    /// UI animator and disables the car. Disabling stops Update, which freezes score and speed.
+    /// UI animator and disables the car.
     /// </summary>
     IEnumerator Wait()
     {
@@ -243,14 +243,16 @@ public class MyCarController2 : MonoBehaviour
 
     }
     /// <summary>
-    /// Only colliders tagged Enemy end the run; any other trigger is ignored.
+    /// Only colliders tagged Enemy end the run; any other trigger is ignored. The first hit turns
+    /// this script off, which stops Update, so score and speed freeze and later hits are ignored.
     /// </summary>
     void OnTriggerEnter(Collider other)
     {
 
 
-        if (other.gameObject.CompareTag("Enemy"))
+        if (other.gameObject.CompareTag("Enemy") && enabled)
         {
+            enabled = false;
 
             AdManager.Instance.ShowVideo();
             AdManager.Instance.RemoveBanner();
@@ -433,9 +435,9 @@ public class MyCarController2 : MonoBehaviour
             BtnLine.SetActive(false);
             accelerometer = Input.acceleration.x;
 
-            // Tilt is applied per frame without deltaTime, so lateral speed depends on frame rate.
-            // At a tilt of 0.4 the car moves 1 unit each frame.
-            transform.Translate(accelerometer * 2.5f, 0, 0);
+            // Tilt is scaled by deltaTime, so lateral speed is the same at any frame rate. At a
+            // tilt of 0.4 the car moves 30 units a second.
+            transform.Translate(accelerometer * 75 * Time.deltaTime, 0, 0);
         }
 
 

@@ -14,12 +14,16 @@ public class SettingManager : MonoBehaviour
     public AudioSource carAudio;
     public Button applyBtn;
     /// <summary>
-    /// Listeners are added on every enable, so each disable/enable cycle stacks another call per
-    /// slider change.
+    /// Listeners are set anew on every enable, so each slider change or Apply click calls its
+    /// handler once however often the panel is reopened.
     /// </summary>
     private void OnEnable()
     {
         gameSettings = new GameSetting();
+        musicVolumeSlider.onValueChanged.RemoveAllListeners();
+        musicVolumeSlider1.onValueChanged.RemoveAllListeners();
+        musicVolumeSlider2.onValueChanged.RemoveAllListeners();
+        applyBtn.onClick.RemoveAllListeners();
         musicVolumeSlider.onValueChanged.AddListener((float i) => { OnMusicVolumeChange(); });
         musicVolumeSlider1.onValueChanged.AddListener((float i) => { OnMainVolumeChange(); });
         musicVolumeSlider2.onValueChanged.AddListener((float i) => { OnCarVolumeChange(); });
