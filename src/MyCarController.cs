@@ -30,10 +30,10 @@ public class MyCarController : MonoBehaviour {
     public AudioSource ButtonClick;
     int counter;
     int counter2;
-    int cat;
-    int dog;
+    int controllerCounter;
+    int musicCounter;
     public GameObject brokenPanel;
-    UiManager theUImanag;
+    UiManager theUiManager;
     public int speed;
     Vector3 position;
     public AudioSource carCrash;
@@ -49,7 +49,7 @@ public class MyCarController : MonoBehaviour {
     public Text scoreForGameOverText;
     CarSpawn theCarSpawn;
     public GameObject UnpauseBtm;
-    Animator animatorr;
+    Animator animator;
     public Animator anim1;
     public GameObject SettingBtm;
     public GameObject SettingBtm1;
@@ -72,8 +72,8 @@ public class MyCarController : MonoBehaviour {
 
     // Use this for initialization
     void Start () {
-        theUImanag = FindObjectOfType<UiManager>();
-        animatorr = GetComponent<Animator>();
+        theUiManager = FindObjectOfType<UiManager>();
+        animator = GetComponent<Animator>();
 
         theMoveDel = FindObjectOfType<MoveDel>();
 
@@ -189,7 +189,7 @@ public class MyCarController : MonoBehaviour {
         // resumes.
         yield return new WaitForSeconds(1f);
         brokenPanel.SetActive(false);
-        theUImanag.EnableBoolAnimator(anim1);
+        theUiManager.EnableBoolAnimator(anim1);
         this.gameObject.SetActive(false);
     }
     private void OnTriggerEnter(Collider other)
@@ -528,8 +528,8 @@ public class MyCarController : MonoBehaviour {
 	/// matching UI lines on and off every frame.
 	/// </summary>
 	public void ControllerBtm(){
-		cat++;
-		if(cat % 2 == 1)
+		controllerCounter++;
+		if(controllerCounter % 2 == 1)
 		{
 			accelerometerInput = false;
 			BtnLine.SetActive(true);
@@ -546,8 +546,8 @@ public class MyCarController : MonoBehaviour {
     }
     public void Musicoo()
     {
-        dog++;
-        if (dog % 2 == 1)
+        musicCounter++;
+        if (musicCounter % 2 == 1)
         {
             MenuAudio.Pause();
         }

@@ -32,9 +32,9 @@ public class MyCarController1 : MonoBehaviour {
     public AudioSource ButtonClick;
     int counter;
     int counter2;
-    int cat;
+    int controllerCounter;
     public GameObject brokenPanel;
-    UiManager theUImanag;
+    UiManager theUiManager;
     public int speed;
     Vector3 position;
     public GameObject panel;
@@ -51,7 +51,7 @@ public class MyCarController1 : MonoBehaviour {
     public Text scoreForGameOverText;
     CarSpawn theCarSpawn;
     public GameObject UnpauseBtm;
-    Animator animatorr;
+    Animator animator;
     public Animator anim1;
     public GameObject SpeedUpBtn;
     public Button myBtm;
@@ -73,8 +73,8 @@ public class MyCarController1 : MonoBehaviour {
     // Use this for initialization
     void Start()
     {
-        theUImanag = FindObjectOfType<UiManager>();
-        animatorr = GetComponent<Animator>();
+        theUiManager = FindObjectOfType<UiManager>();
+        animator = GetComponent<Animator>();
 
 
         theMoveDel = FindObjectOfType<MoveDel>();
@@ -179,7 +179,7 @@ public class MyCarController1 : MonoBehaviour {
         Carsound.Stop();
         yield return new WaitForSeconds(1f);
         brokenPanel.SetActive(false);
-        theUImanag.EnableBoolAnimator(anim1);
+        theUiManager.EnableBoolAnimator(anim1);
         this.gameObject.SetActive(false);
     }
     private void OnTriggerEnter(Collider other)
@@ -250,7 +250,7 @@ public class MyCarController1 : MonoBehaviour {
             enabled = false;
             Congratulation.SetActive(false);
             car.SetActive(false);
-            theUImanag.EnableBoolAnimator(anim1);
+            theUiManager.EnableBoolAnimator(anim1);
             timer = 0;
         }
         // Truncation shows 0 for the final partial second.
@@ -516,8 +516,8 @@ public class MyCarController1 : MonoBehaviour {
     /// </summary>
     public void ControllerBtm()
     {
-        cat++;
-        if (cat % 2 == 1)
+        controllerCounter++;
+        if (controllerCounter % 2 == 1)
         {
             accelerometerInput = false;
              BtnLine.SetActive(true);

@@ -38,10 +38,10 @@ public class MyCarController2 : MonoBehaviour
     public AudioSource ButtonClick;
     int counter = 0;
     int counter2 = 0;
-    int cat = 0;
+    int controllerCounter = 0;
     public GameObject brokenPanel;
 
-    UiManager theUImanag;
+    UiManager theUiManager;
 
     public int speed;
 
@@ -69,7 +69,7 @@ public class MyCarController2 : MonoBehaviour
 
     public GameObject UnpauseBtm;
 
-    Animator animatorr;
+    Animator animator;
     public Animator anim1;
     public GameObject SettingBtm;
     public GameObject SettingBtm1;
@@ -91,8 +91,8 @@ public class MyCarController2 : MonoBehaviour
     // Start is called before the first frame update
     void Start()
     {
-        theUImanag = FindObjectOfType<UiManager>();
-        animatorr = GetComponent<Animator>();
+        theUiManager = FindObjectOfType<UiManager>();
+        animator = GetComponent<Animator>();
         theMoveDel = FindObjectOfType<MoveDel>();
 
         
@@ -238,7 +238,7 @@ public class MyCarController2 : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
         brokenPanel.SetActive(false);
 
-        theUImanag.EnableBoolAnimator(anim1);
+        theUiManager.EnableBoolAnimator(anim1);
         gameObject.SetActive(false);
 
     }
@@ -634,9 +634,9 @@ public class MyCarController2 : MonoBehaviour
     /// </summary>
     public void ControllerBtm()
     {
-        cat++;
+        controllerCounter++;
 
-        if (cat % 2 == 1)
+        if (controllerCounter % 2 == 1)
         {
             accelerometerInput = false;
             BtnLine.SetActive(true);

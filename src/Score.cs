@@ -13,7 +13,7 @@ public class Score : MonoBehaviour
     float distance;
     public Text distanceText;
 
-    MyCarController theCarContra;
+    MyCarController theCarController;
     public Text scoreText;
     public Text scoreForGameOverText;
 
@@ -27,7 +27,7 @@ public class Score : MonoBehaviour
     void Start()
     {
         myBtm = GetComponent<Button>();
-        theCarContra = GetComponent<MyCarController>();
+        theCarController = GetComponent<MyCarController>();
 
     }
 
