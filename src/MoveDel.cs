@@ -105,7 +105,7 @@ public class MoveDel : MonoBehaviour {
 
     void SetCountText()
     {
-        countText.text = string.Empty + coin.ToString();
-        countText2.text = string.Empty + coin.ToString();
+        countText.text = coin.ToString();
+        countText2.text = coin.ToString();
     }
 }

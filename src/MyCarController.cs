@@ -358,7 +358,7 @@ public class MyCarController : MonoBehaviour {
         // after about 47 seconds.
         myspeed += Time.deltaTime * 3;
 
-        myspeedText.text = ((int)myspeed + " km/hr").ToString();
+        myspeedText.text = (int)myspeed + " km/hr";
 
        
         if (myspeed > 5)

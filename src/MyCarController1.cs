@@ -254,7 +254,7 @@ public class MyCarController1 : MonoBehaviour {
             timer = 0;
         }
         // Truncation shows 0 for the final partial second.
-        timerText.text = ((int)timer + " sec").ToString();
+        timerText.text = (int)timer + " sec";
 
 
         accelerometer = Input.acceleration.x;
@@ -348,8 +348,7 @@ public class MyCarController1 : MonoBehaviour {
 
         myspeed += Time.deltaTime * 3;
 
-        myspeedText.text = ((int)myspeed
-            + " km/hr").ToString();
+        myspeedText.text = (int)myspeed + " km/hr";
 
 
 

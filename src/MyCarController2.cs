@@ -455,7 +455,7 @@ public class MyCarController2 : MonoBehaviour
         // It is separate from the real speed field.
         myspeed += Time.deltaTime * 3 ;
 
-        myspeedText.text = ((int)myspeed + " km/hr").ToString();
+        myspeedText.text = (int)myspeed + " km/hr";
         if (myspeed > 5)
         {
             AdManager.Instance.ShowBanner();

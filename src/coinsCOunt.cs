@@ -39,8 +39,8 @@ public class coinsCOunt : MonoBehaviour
     /// </summary>
     void SetCountText()
     {
-        countText.text = string.Empty + count.ToString();
-        countText2.text = string.Empty + count.ToString();
-        countText3.text = string.Empty + count.ToString();
+        countText.text = count.ToString();
+        countText2.text = count.ToString();
+        countText3.text = count.ToString();
     }
 }
