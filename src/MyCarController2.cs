@@ -489,8 +489,6 @@ public class MyCarController2 : MonoBehaviour
         if (score > 0 && score <=200)
         {
             
-            // Here score starts at 0 and the first band needs score > 0, so the initial frame
-            // falls through all bands until line 432 adds to it.
             if (isSpeedBtnPressed == true)
             {
                 

@@ -89,7 +89,7 @@ public class MenuTests : EngineTest
             if (scene == "Menu")
                 Assert.Empty(Admob.Instance().banners);
         }
-        Assert.Equal(4, SceneManager.GetActiveScene().buildIndex);
+        Assert.Equal(Scenes.CarChooser, SceneManager.GetActiveScene().buildIndex);
 
         ui.Location();
         Scenes.Play(1, 0.02f);
